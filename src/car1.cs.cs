@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class carDestroy10 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+}
