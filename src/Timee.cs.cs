@@ -73,7 +73,6 @@ public class Timee : MonoBehaviour {
 
 			
 		}
-		Distance_IngameCount ();
 		
 		// Clearing flag keeps this game over branch to one frame. timeScale 0 freezes play, a
 		// Heyzap video is preferred and an interstitial is the fallback.
