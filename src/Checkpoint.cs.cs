@@ -34,7 +34,7 @@ public class Checkpoint : MonoBehaviour {
 		
 		// A random prefab from car is placed 50 ahead of the player at x 0, y 34. It is removed
 		// after 50 seconds unless isgameOver is set.
-		GameObject car1 = Instantiate (car [Random.Range (0, car.Length)], new Vector3 (0,34, playerobject.transform.position.z + 50),Quaternion.identity) as GameObject;
+		GameObject car1 = Instantiate (car [Random.Range (0, car.Length)], new Vector3 (0,34, playerobject.transform.position.z + 50),Quaternion.identity);
 		if(isgameOver){
 			return;
 		}
