@@ -10,10 +10,10 @@ public class pressure : MonoBehaviour {
 
 	/// <summary>
 	/// Other scripts set these flags to ask for a view, and each is cleared after one switch. flag
-	/// selects chase and flagss selects interior. If both are set, interior wins because it runs
-	/// second.
+	/// selects chase and interior_flag selects interior. If both are set, interior wins because it
+	/// runs second.
 	/// </summary>
-	public static bool flagss;
+	public static bool interior_flag;
 	public static bool flag = false;
 
 	// Use this for initialization
@@ -29,9 +29,9 @@ public class pressure : MonoBehaviour {
 						flag = false;
 				} 
 					
-			if(flagss == true){
+			if(interior_flag == true){
 					camera_change123();
-					flagss = false;
+					interior_flag = false;
 				 }
 				
 			

@@ -32,7 +32,7 @@ public class test : MonoBehaviour {
 		rotation.gameObject.SetActive (false);
 		game.gameObject.SetActive (true);
 		flag = false;
-		pressure.flagss = true;
+		pressure.interior_flag = true;
 	}
 	public void control()
 	{
@@ -41,7 +41,7 @@ public class test : MonoBehaviour {
 		Time.timeScale = 1;
 		rotation.gameObject.SetActive (false);
 		game.gameObject.SetActive (true);
-		pressure.flagss = true;
+		pressure.interior_flag = true;
 		flag = false;
 	}
 }

@@ -160,10 +160,10 @@ public class GameTests {
 		Scenes.Step ();
 		Assert.Equal ("00011", View (views));
 		Assert.False (pressure.flag);
-		pressure.flag = pressure.flagss = true;
+		pressure.flag = pressure.interior_flag = true;
 		Scenes.Step ();
 		Assert.Equal ("11100", View (views));
-		Assert.False (pressure.flag || pressure.flagss);
+		Assert.False (pressure.flag || pressure.interior_flag);
 	}
 
 	[Fact]
